@@ -20,6 +20,8 @@ public class SkillItemClick : MonoBehaviour
             return;
 
         isOkToClick = false;
+        ShopPandayAnimator.Instance.SetAnimation(heroAnimationType);
+        ShopSlashEffectHandler.Instance.PlaySlashEffect(ShopPandayAnimator.Instance.transform);
         StartCoroutine( DelayClick() );
     }
 
