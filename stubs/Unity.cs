@@ -136,7 +136,7 @@ namespace UnityEngine
         public Quaternion localRotation;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
+        public Transform parent { get { return parentTransform; } }
 
         public int childCount { get { return children.Count; } }
 
