@@ -81,12 +81,12 @@ public partial class GameTests
     public void G2_EachCorrectSwipeBringsTheNextTutorialEnemyAndDownEndsIt()
     {
         Game();
+        Level(0).spawnProbability = 100;
         Do("tap Play");
         foreach (string side in new[] { "Left", "Right", "Up", "Down" })
         {
             Assert.True(Shows("Swipe" + side));
             Assert.Equal(side.ToUpper(), Assert.Single(Alive).characterDirection.ToString());
-            Level(0).spawnProbability = 100;
             Do("wait 3");
             Do("swipe " + side.ToLower());
         }
