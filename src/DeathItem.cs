@@ -58,10 +58,9 @@ public class DeathItem : MonoBehaviour
 
     void ClickTweenEffect()
     {
-        // The y scale is built from x on purpose, so the item must have a uniform scale. The tween
-        // then restores the captured scale.
-        Vector2 currentScale = transform.localScale;
-        transform.localScale = new Vector2(currentScale.x * .96f, currentScale.x * .96f);
+        transform.DOKill(true);
+        Vector3 currentScale = transform.localScale;
+        transform.localScale = new Vector3(currentScale.x * .96f, currentScale.y * .96f, currentScale.z);
         transform.DOScale(currentScale, .35f);
     }
 

@@ -396,13 +396,13 @@ public class GameplayManager : MonoBehaviour
      */
     public void KillAllEnemies()
     {
-        // Every child with an EnemyController gets the full perks, each with its own score, power
-        // and coin roll.
+        // Every living child with an EnemyController gets the full perks, each with its own score,
+        // power and coin roll.
         foreach (Transform item in enemyParentHolder)
         {
             EnemyController enemyController = item.GetComponent<EnemyController>();
             
-            if(enemyController != null)
+            if(enemyController != null && enemyController.IsAlive)
             {
                 KillEnemyPerks(enemyController);
             }

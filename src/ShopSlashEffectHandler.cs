@@ -30,8 +30,9 @@ public class ShopSlashEffectHandler : MonoBehaviour {
         MAController.PlaySFX(SFXList.sfx_swordswing2);
         MAController.PlaySFX(SFXList.sfx_swordswing3);
 
-        // The object is disabled after 0.4 s. A call made inside that window does not cancel the
-        // earlier pending Invoke.
+        // The object is disabled 0.4 s after the last call. A call made inside that window cancels
+        // the earlier pending Invoke.
+        CancelInvoke("DisableSlashEffect");
         Invoke("DisableSlashEffect", .4f);
     }
 

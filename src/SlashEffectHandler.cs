@@ -32,8 +32,9 @@ public class SlashEffectHandler : MonoBehaviour {
         MAController.PlaySFX(SFXList.sfx_swordswing2);
         MAController.PlaySFX(SFXList.sfx_swordswing3);
 
-        // Hidden 0.4 s later. Overlapping calls leave earlier Invokes pending, so the effect can
-        // be cut short.
+        // Hidden 0.4 s after the last call. An earlier pending Invoke is cancelled, so the effect is
+        // not cut short.
+        CancelInvoke("DisableSlashEffect");
         Invoke("DisableSlashEffect", .4f);
     }
 

@@ -60,8 +60,9 @@ public class SlashItem : MonoBehaviour
 
     void ClickTweenEffect()
     {
-        Vector2 currentScale = transform.localScale;
-        transform.localScale = new Vector2(currentScale.x * .96f, currentScale.x * .96f);
+        transform.DOKill(true);
+        Vector3 currentScale = transform.localScale;
+        transform.localScale = new Vector3(currentScale.x * .96f, currentScale.y * .96f, currentScale.z);
         transform.DOScale(currentScale, .35f);
     }
 }

@@ -1,18 +1,41 @@
 // Stand-in for DOTween (DG.Tweening): the tweens that the scripts start on a Transform. They run
 // in the Unity stand-in's frame loop and end exactly on their end value; a shake ends where it
-// started.
+// started. DOKill stops a target's scale tweens.
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
+        class ScaleTween
+        {
+            public Transform target;
+            public Vector3 endValue;
+        }
+
         static readonly System.Random random = new System.Random(0);
+        static readonly List<ScaleTween> scaleTweens = new List<ScaleTween>();
 
         public static void DOScale( this Transform target, Vector3 endValue, float duration )
         {
-            Host.Run(null, null, Scale(target, endValue, duration));
+            ScaleTween tween = new ScaleTween { target = target, endValue = endValue };
+            scaleTweens.Add(tween);
+            Host.Run(null, null, Scale(tween, duration));
+        }
+
+        /// <summary>
+        /// Stops the target's scale tweens; with complete, the target first takes their end values.
+        /// </summary>
+        public static void DOKill( this Transform target, bool complete )
+        {
+            foreach( ScaleTween tween in scaleTweens.FindAll(t => t.target == target) ) {
+                if( complete ) {
+                    target.localScale = tween.endValue;
+                }
+                scaleTweens.Remove(tween);
+            }
         }
 
         public static void DOScale( this Transform target, float endValue, float duration )
@@ -25,14 +48,18 @@ namespace DG.Tweening
             Host.Run(null, null, Shake(target, duration, strength));
         }
 
-        static IEnumerator Scale( Transform target, Vector3 endValue, float duration )
+        static IEnumerator Scale( ScaleTween tween, float duration )
         {
-            Vector3 startValue = target.localScale;
+            Vector3 startValue = tween.target.localScale;
             for( float time = 0f; time < duration; time += Time.deltaTime ) {
-                target.localScale = startValue + (endValue - startValue) * (time / duration);
+                if( !scaleTweens.Contains(tween) ) {
+                    yield break;
+                }
+                tween.target.localScale = startValue + (tween.endValue - startValue) * (time / duration);
                 yield return null;
             }
-            target.localScale = endValue;
+            tween.target.localScale = tween.endValue;
+            scaleTweens.Remove(tween);
         }
 
         /// <summary>

@@ -114,7 +114,12 @@ namespace UnityEngine
 
         public void Invoke( string methodName, float time )
         {
-            StartCoroutine(InvokeLater(methodName, time));
+            Host.Run(this, "Invoke " + methodName, InvokeLater(methodName, time));
+        }
+
+        public void CancelInvoke( string methodName )
+        {
+            Host.Stop(this, "Invoke " + methodName);
         }
 
         IEnumerator InvokeLater( string methodName, float time )

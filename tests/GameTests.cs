@@ -405,6 +405,7 @@ public partial class GameTests
         Assert.Equal(3, hero.integers["AttackNumber"]);
         Assert.True(Find("Attack2").transform.localScale.x < 1f);
         Do("wait 1");
+        Assert.Equal(Vector3.one, Find("Attack2").transform.localScale);
         Do("tap Attack2");
         Assert.Equal(2, hero.integers["AttackNumber"]);
     }
