@@ -106,7 +106,7 @@ public class GameplayManager : MonoBehaviour
 
     public Transform playerRangeSprite;
 
-    private float defualtSpawnTime = 1.0f;
+    private float defaultSpawnTime = 1.0f;
 
     private float speedMultiplier = 1.0f;
 
@@ -617,7 +617,7 @@ public class GameplayManager : MonoBehaviour
 
         timeReduceMultiplier = defaultTimeReduceMultiplier;
 
-        defualtSpawnTime = 1;
+        defaultSpawnTime = 1;
 
         speedMultiplier = 1.0f;
 

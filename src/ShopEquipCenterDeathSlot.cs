@@ -20,9 +20,9 @@ public class ShopEquipCenterDeathSlot : MonoBehaviour {
     {
         // Equipping is slightly delayed after centring. Every child must have a DeathItem.
         yield return new WaitForSeconds( .01f );
-		DeathItem slashItem = centeredItem.GetComponent<DeathItem>();
+		DeathItem deathItem = centeredItem.GetComponent<DeathItem>();
 
-		GameCore.Player.DeathParticle = slashItem.slashElement;
+		GameCore.Player.DeathParticle = deathItem.slashElement;
     }
 
 	public void EquipCenteredItem(GameObject centeredItem) {
