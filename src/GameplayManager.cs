@@ -517,7 +517,7 @@ public class GameplayManager : MonoBehaviour
 
         // Measured from the local origin of the enemy's parent, in that parent's local units.
         var distance = Vector3.Distance(enemy.transform.localPosition,
-                                        new Vector3(0.0f,0.0f,0.0f));
+                                        Vector3.zero);
 
         return distance <= playerAttackRange;
     }
@@ -535,7 +535,7 @@ public class GameplayManager : MonoBehaviour
             return false;
 
         var distance = Vector3.Distance(enemy.transform.localPosition,
-                                        new Vector3(0.0f, 0.0f, 0.0f));
+                                        Vector3.zero);
 
         // Fixed contact radius. playerAttackRange must exceed it, or enemies reach the player
         // before they can be killed.
@@ -554,7 +554,7 @@ public class GameplayManager : MonoBehaviour
         float minDist = Mathf.Infinity;
         foreach (Transform t in enemyParentHolder)
         {
-            float dist = Vector3.Distance(t.localPosition, new Vector3(0f,0f,0f));
+            float dist = Vector3.Distance(t.localPosition, Vector3.zero);
             // Dead enemies still under the holder are skipped, and ties keep the earlier child.
             // Returns null when none is alive.
             if (dist < minDist  && t.GetComponent<EnemyController>().IsAlive )
